@@ -38,6 +38,13 @@ public abstract class Game : IDisposable
 
     protected static void Place(string name, float x, float y) => Find(name).transform.position = new Vector3(x, y);
 
+    // A copy of the spawn manager's enemy or power-up prefab, placed at x, y.
+    protected static GameObject Copy(string field, float x, float y, int index = 0)
+    {
+        object prefab = Get(Find("spawn_manager").GetComponent<spawn_manager>(), field);
+        return UnityEngine.Object.Instantiate(prefab as GameObject ?? ((GameObject[])prefab)[index], new Vector3(x, y), Quaternion.identity);
+    }
+
     // Reads or sets a serialized field as the inspector shows it.
     protected static object Get(Component c, string field) => Field(c.GetType(), field).GetValue(c);
 

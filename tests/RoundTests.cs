@@ -18,9 +18,6 @@ public class RoundTests : Game
 
     string Lives() => Find("lives").GetComponent<Image>().sprite.name;
 
-    GameObject Drop(int powerid, float x, float y) =>
-        Object.Instantiate(((GameObject[])Get(Find("spawn_manager").GetComponent<spawn_manager>(), "powerups"))[powerid], new Vector3(x, y), Quaternion.identity);
-
     [Fact]
     public void ShipMovesWithinItsBandWrapsAndFiresAtTheFireRate()
     {
@@ -78,12 +75,12 @@ public class RoundTests : Game
     public void PowerUpsTripleShotSpeedShieldAndHealThenMissedOnesGo()
     {
         Place("red_ship", 11.5f, 0);
-        Drop(0, 11.5f, 0);
+        Copy("powerups", 11.5f, 0, 0);
         Do("wait 0.1", "key Space");
         Assert.True(Find("spawn_manager").GetComponent<AudioSource>().isPlaying);
         Assert.Equal(1, Count("triple_shot"));
         Assert.Equal(3, Count("laser"));
-        Drop(1, 11.5f, 0);
+        Copy("powerups", 11.5f, 0, 1);
         Do("wait 0.1");
         Assert.Equal(11f, Get(ship, "speed"));
         Do("wait 5");
@@ -93,20 +90,20 @@ public class RoundTests : Game
         Assert.Equal(0, Count("triple_shot"));
         Assert.Equal(1, Count("laser"));
 
-        Drop(2, 11.5f, 0);
+        Copy("powerups", 11.5f, 0, 2);
         Do("wait 0.1");
         Assert.NotNull(Find("shield"));
         ship.damage();
         Assert.Null(Find("shield"));
         Assert.Equal("lives3", Lives());
         ship.damage();
-        Drop(3, 11.5f, 0);
-        Drop(3, 11.5f, -2);
+        Copy("powerups", 11.5f, 0, 3);
+        Copy("powerups", 11.5f, -2, 3);
         Do("wait 0.1");
         Assert.Equal("lives3", Lives());
         Assert.Equal(3, Get(ship, "jeevan"));
 
-        GameObject missed = Drop(3, 5, -6.4f);
+        GameObject missed = Copy("powerups", 5, -6.4f, 3);
         Do("wait 0.1");
         Assert.False(missed);
     }
