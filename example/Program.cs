@@ -16,8 +16,17 @@ public static class Program
         Scenes.Register();
         Engine.Load(args.Length > 0 ? int.Parse(args[0]) : 0);
         string line;
-        while ((line = Console.ReadLine()) != null && Run(line, Console.Out))
+        while ((line = Console.ReadLine()) != null)
         {
+            try
+            {
+                if (!Run(line, Console.Out))
+                    break;
+            }
+            catch (SystemException)
+            {
+                Console.WriteLine("cannot read: " + line);
+            }
         }
         Console.WriteLine("quit");
     }
@@ -43,7 +52,7 @@ public static class Program
                 Engine.Release(Enum.Parse<KeyCode>(words[1]));
                 break;
             case "wait":
-                for (int i = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / Engine.frame); i > 0 && !Engine.quit; i--)
+                for (int i = (int)Math.Round(Number(words[1]) / Engine.frame); i > 0 && !Engine.quit; i--)
                     Engine.Step();
                 break;
             case "click":
@@ -55,11 +64,11 @@ public static class Program
                     output.WriteLine("no button for " + words[1]);
                 break;
             case "touch":
-                finger = new Vector2(float.Parse(words[1]), float.Parse(words[2]));
+                finger = new Vector2(Number(words[1]), Number(words[2]));
                 Engine.Step(() => Engine.Touch(finger));
                 break;
             case "drag":
-                finger = new Vector2(float.Parse(words[1]), float.Parse(words[2]));
+                finger = new Vector2(Number(words[1]), Number(words[2]));
                 Engine.Step(() => Engine.Drag(finger));
                 break;
             case "lift":
@@ -101,6 +110,8 @@ public static class Program
             output.WriteLine(line);
         }
     }
+
+    static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
     static string Pair(Vector2 v) => string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00})", v.x, v.y);
 }
