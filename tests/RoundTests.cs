@@ -69,6 +69,8 @@ public class RoundTests : Game
         faller.transform.position = new Vector3(0, -6.65f);
         Do("wait 0.04");
         Assert.True(faller.transform.position.y > 10);
+        Do("wait 3.2");
+        Assert.Contains(Engine.objects, o => o.GetComponent<powerup>());
     }
 
     [Fact]
