@@ -75,7 +75,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1;
-        public static float deltaTime;
+        public static float deltaTime { get; internal set; }
         public static float time => (float)Engine.now;
         public static float fixedDeltaTime => Engine.frame;
     }
