@@ -164,7 +164,7 @@ public static class Scenes
         return component;
     }
 
-    static FieldInfo Field(Type type, string name)
+    public static FieldInfo Field(Type type, string name)
     {
         return type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) ?? Field(type.BaseType, name);
     }

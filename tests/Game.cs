@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -46,10 +45,7 @@ public abstract class Game : IDisposable
     }
 
     // Reads or sets a serialized field as the inspector shows it.
-    protected static object Get(Component c, string field) => Field(c.GetType(), field).GetValue(c);
+    protected static object Get(Component c, string field) => Scenes.Field(c.GetType(), field).GetValue(c);
 
-    protected static void Set(Component c, string field, object value) => Field(c.GetType(), field).SetValue(c, value);
-
-    static FieldInfo Field(Type type, string name) =>
-        type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) ?? Field(type.BaseType, name);
+    protected static void Set(Component c, string field, object value) => Scenes.Field(c.GetType(), field).SetValue(c, value);
 }
