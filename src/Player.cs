@@ -260,11 +260,11 @@ public class Player : MonoBehaviour
     }
 
     /// <summary>
-    /// The score is kept here and pushed to the UI on every change.
+    /// The score is kept here, and each change's points are pushed to the UI, which adds them.
     /// </summary>
     public void scoreupdater(int points) {
         score = score + points;
-        uimanager.uiscoreupdater(score);
+        uimanager.uiscoreupdater(points);
     }
 
     public void heal() {

@@ -58,12 +58,13 @@ public class enemy : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D other) {
         if(other.CompareTag("Player"))
             {
-                // ismella marks an enemy already shot, so its dying body hurts nobody and plays no
-                // second sound.
+                // ismella marks an enemy already shot or rammed, so its dying body hurts nobody and
+                // plays no second sound.
                 if(! ismella)
                 {
                     other.transform.GetComponent<Player>().damage();
                     audioSource.Play();
+                    ismella = true;
                 }
                 
                 // Destruction waits 2.5 seconds so the death animation and sound can finish.
@@ -76,6 +77,7 @@ public class enemy : MonoBehaviour
                 {
                     other.transform.GetComponent<Player>().damage();
                     audioSource.Play();
+                    ismella = true;
                 }
                 
                 Destroy(this.gameObject ,2.5f);
@@ -87,11 +89,11 @@ public class enemy : MonoBehaviour
                 {
                     Destroy(other.gameObject);
                     audioSource.Play();
+                    uimanager.uiscoreupdater(10);
                 }
-                // The flag is set after the check, so only the first laser is consumed and plays
-                // the sound.
+                // The flag is set after the check, so only the first laser is consumed, plays the
+                // sound and scores.
                 ismella = true;
-                 uimanager.uiscoreupdater(10);
                 Destroy(this.gameObject , 2.5f);
                 animboom.SetTrigger("onenemydeath");
             }

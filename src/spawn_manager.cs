@@ -17,6 +17,7 @@ public class spawn_manager : MonoBehaviour {
     private AudioSource audioSource;
     [SerializeField]
     private GameObject menu;
+    private GameObject pausemenu;
     /// <summary>
     /// Two enemy coroutines run side by side, so two enemies appear about every 2 seconds.
     /// </summary>
@@ -38,8 +39,8 @@ public class spawn_manager : MonoBehaviour {
 
         Scene scene = SceneManager.GetActiveScene();
 
-        if (Input.GetKeyDown(KeyCode.Escape)) {
-            Instantiate(menu, transform.position, Quaternion.identity);
+        if (Input.GetKeyDown(KeyCode.Escape) && !pausemenu) {
+            pausemenu = Instantiate(menu, transform.position, Quaternion.identity);
             // Pausing freezes WaitForSeconds in the spawn routines, since they run on scaled time.
             Time.timeScale = 0;
         }

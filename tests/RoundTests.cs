@@ -57,7 +57,9 @@ public class RoundTests : Game
         Assert.Equal("Score: 10", Text("score"));
         Assert.Equal("onenemydeath", target.GetComponent<Animator>().trigger);
         Assert.True(target.GetComponent<AudioSource>().isPlaying);
-        Do("wait 2.5");
+        Do("wait 0.3", "key Space", "wait 0.2");
+        Assert.Equal("Score: 10", Text("score"));
+        Do("wait 2");
         Assert.False(target);
 
         GameObject rammer = Find("enemy");
@@ -115,7 +117,8 @@ public class RoundTests : Game
     {
         Do("key R");
         Assert.Same(ship.gameObject, Find("red_ship"));
-        Find("Canvas").GetComponent<GameUi>().uiscoreupdater(30);
+        ship.scoreupdater(10);
+        ship.scoreupdater(20);
         ship.damage();
         Do("wait 0.02");
         Assert.Equal("lives2", Lives());
@@ -147,7 +150,7 @@ public class RoundTests : Game
     [Fact]
     public void EscapePausesTimeUntilResumeOrMainMenu()
     {
-        Do("key Escape");
+        Do("key Escape", "key Escape");
         Assert.NotNull(Find("pause_menu"));
         Assert.Equal(0, Time.timeScale);
         Vector3 rock = At("astroid");
