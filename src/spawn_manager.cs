@@ -72,10 +72,10 @@ public class spawn_manager : MonoBehaviour {
     IEnumerator SpawnPowerupRoutine() {
         while (isdead == false) {
             // Int Range excludes the max, so the wait is 6 to 9 whole seconds.
-            yield return new WaitForSeconds((float)Random.Range(6, 10));
-            Vector3 zabs = new Vector3(Random.Range(-9.5f, 9.5f), 8.08f);
+            yield return new WaitForSeconds(Random.Range(6, 10));
+            Vector3 position = new Vector3(Random.Range(-9.5f, 9.5f), 8.08f);
             // Index 0 to 3, so the powerups array needs at least four entries.
-            GameObject newpowerup = Instantiate(powerups[Random.Range(0,4)], zabs, Quaternion.identity);
+            Instantiate(powerups[Random.Range(0,4)], position, Quaternion.identity);
         }
     }
 
