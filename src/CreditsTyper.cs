@@ -15,7 +15,7 @@ public class CreditsTyper : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine(dep());
+        StartCoroutine(typeline());
     }
 
     void Update()
@@ -26,7 +26,7 @@ public class CreditsTyper : MonoBehaviour
         }
     }
 
-    IEnumerator dep()
+    IEnumerator typeline()
     {
         // The first letter is assigned rather than appended, so a restart clears the old text.
         dev.text = "D";

@@ -20,8 +20,8 @@ public class GameUi : MonoBehaviour {
     private GameObject gameover_text;
     [SerializeField]
     private GameObject restarttext;
-    private int scoreomg = 0;
-    private int twodead = 0;
+    private int score = 0;
+    private int deaths = 0;
     private spawn_manager spawnmanager;
     Scene currsc;
     int highscore;
@@ -58,14 +58,14 @@ public class GameUi : MonoBehaviour {
     public void highscoreupdater() {
 
         // Saves only when the run beats the stored value, so a lower score never overwrites it.
-        if(SceneManager.GetActiveScene().buildIndex == 1 && scoreomg > highscore) {
-            highscore = scoreomg;
+        if(SceneManager.GetActiveScene().buildIndex == 1 && score > highscore) {
+            highscore = score;
             PlayerPrefs.SetInt("high", highscore);
             highscoretext.text = "High Score: " + highscore;
         }
 
-        if (SceneManager.GetActiveScene().buildIndex == 2 && scoreomg > highmulti) {
-            highmulti = scoreomg;
+        if (SceneManager.GetActiveScene().buildIndex == 2 && score > highmulti) {
+            highmulti = score;
             PlayerPrefs.SetInt("highm", highmulti);
             highscoretext.text = "High Score: " + highmulti;
         }
@@ -74,8 +74,8 @@ public class GameUi : MonoBehaviour {
 
 
     public void uiscoreupdater(int points) {
-        scoreomg = scoreomg + points;
-        scoretext.text = "Score: " + scoreomg;
+        score = score + points;
+        scoretext.text = "Score: " + score;
     }
 
     /// <summary>
@@ -93,13 +93,13 @@ public class GameUi : MonoBehaviour {
     /// Counts deaths: single player ends on the first, two player only once both players have died.
     /// </summary>
     public void deadbro() {
-        twodead = twodead + 1;
+        deaths = deaths + 1;
         // Using == means game over fires just once even if more deaths are reported.
-        if (twodead == 1 && currsc.buildIndex == 1) {
+        if (deaths == 1 && currsc.buildIndex == 1) {
             spawnmanager.Onplayerdeath();
             gameover();
         }
-        if (twodead == 2 && currsc.buildIndex == 2) {
+        if (deaths == 2 && currsc.buildIndex == 2) {
             spawnmanager.Onplayerdeath();
             gameover();
         }

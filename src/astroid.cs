@@ -5,14 +5,14 @@ public class astroid : MonoBehaviour
     [SerializeField]
     private GameObject astroidprefb;
 
-    private spawn_manager spawnn;
+    private spawn_manager spawnmanager;
 
     
 
     void Start()
     {
         astroidprefb.SetActive(false);
-        spawnn = GameObject.Find("spawn_manager").GetComponent<spawn_manager>();
+        spawnmanager = GameObject.Find("spawn_manager").GetComponent<spawn_manager>();
     }
 
     void Update()
@@ -30,7 +30,7 @@ public class astroid : MonoBehaviour
             Destroy(other.gameObject);
             // A laser hit removes the shot, calls spawn on the spawn manager, and then removes the
             // asteroid.
-            spawnn.spawn();
+            spawnmanager.spawn();
             Destroy(this.gameObject);
         }
     }

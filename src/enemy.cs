@@ -12,7 +12,7 @@ public class enemy : MonoBehaviour
 
     private Animator animboom;
 
-    private bool ismella = false;
+    private bool ishit = false;
 
     [SerializeField]
     private AudioClip explosion;
@@ -58,13 +58,13 @@ public class enemy : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D other) {
         if(other.CompareTag("Player"))
             {
-                // ismella marks an enemy already shot or rammed, so its dying body hurts nobody and
+                // ishit marks an enemy already shot or rammed, so its dying body hurts nobody and
                 // plays no second sound.
-                if(! ismella)
+                if(! ishit)
                 {
                     other.transform.GetComponent<Player>().damage();
                     audioSource.Play();
-                    ismella = true;
+                    ishit = true;
                 }
                 
                 // Destruction waits 2.5 seconds so the death animation and sound can finish.
@@ -73,11 +73,11 @@ public class enemy : MonoBehaviour
             }
         if(other.CompareTag("Player2"))
             {
-                if(! ismella)
+                if(! ishit)
                 {
                     other.transform.GetComponent<Player>().damage();
                     audioSource.Play();
-                    ismella = true;
+                    ishit = true;
                 }
                 
                 Destroy(this.gameObject ,2.5f);
@@ -85,7 +85,7 @@ public class enemy : MonoBehaviour
             }
             if(other.CompareTag("Lazer"))
             {
-                if(! ismella)
+                if(! ishit)
                 {
                     Destroy(other.gameObject);
                     audioSource.Play();
@@ -93,7 +93,7 @@ public class enemy : MonoBehaviour
                 }
                 // The flag is set after the check, so only the first laser is consumed, plays the
                 // sound and scores.
-                ismella = true;
+                ishit = true;
                 Destroy(this.gameObject , 2.5f);
                 animboom.SetTrigger("onenemydeath");
             }

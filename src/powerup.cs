@@ -3,13 +3,13 @@ using UnityEngine;
 public class powerup : MonoBehaviour {
     [SerializeField]
     private int powerid;
-    spawn_manager sp;
+    spawn_manager spawnmanager;
 
     [SerializeField] private float speed = 3.0f;
     private void Start() {
         // Requires an object named exactly "spawn_manager" in the scene, or the pickup sound call
         // fails.
-        sp = GameObject.Find("spawn_manager").GetComponent<spawn_manager>();
+        spawnmanager = GameObject.Find("spawn_manager").GetComponent<spawn_manager>();
     }
 
     void Update() {
@@ -23,7 +23,7 @@ public class powerup : MonoBehaviour {
 
     private void OnTriggerEnter2D(Collider2D other) {
         if (other.CompareTag("Player") || other.CompareTag("Player2")) {
-            sp.poweruprizz();
+            spawnmanager.powerupsound();
             // powerid picks the effect: 0 triple shot, 1 speed, 2 shield, 3 heal; any other value
             // only plays the sound and is destroyed.
             if (powerid == 0) {

@@ -28,7 +28,7 @@ public class spawn_manager : MonoBehaviour {
     }
 
     /// <summary>
-    /// The clip is assigned once here; poweruprizz replays the same clip on every pickup.
+    /// The clip is assigned once here; powerupsound replays the same clip on every pickup.
     /// </summary>
     private void Start() {
         audioSource = GetComponent<AudioSource>();
@@ -83,7 +83,7 @@ public class spawn_manager : MonoBehaviour {
         isdead = true;
     }
 
-    public void poweruprizz() {
+    public void powerupsound() {
         audioSource.Play();
     }
 
